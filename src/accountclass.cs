@@ -50,7 +50,7 @@ namespace BunpassClient
 
             //ファイル名保存
             this.filename = filename;
-            this.filepath = "data\\" + filename;
+            this.filepath = System.IO.Path.Combine(BDEF_DATADIR, filename);
 
             //ファイルの存在確認
             if (File.Exists(this.filepath)) {
