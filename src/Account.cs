@@ -527,6 +527,7 @@ namespace BunpassClient
 				if(f.getStatus()){
 					this.textBoxMEMO.Text = f.getMemo();
 				}
+				f.Dispose();
 				this.Visible = true;
 			} catch (Exception){
 				;

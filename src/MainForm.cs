@@ -194,6 +194,7 @@ namespace BunpassClient
 			// パスワード、キーワード、ホットキーコードでログイン情報を開く
 			AccountForm f = new AccountForm(textBoxPASS.Text, textBoxKEY.Text, comboBoxHOTKEY.SelectedIndex);
 			f.ShowDialog(this);
+			f.Dispose();
 		}
 
 		private void buttonFile_Click(object sender, System.EventArgs e)
@@ -203,6 +204,7 @@ namespace BunpassClient
 			{
 				ProgressForm f = new ProgressForm(openFileDialog1.FileNames, textBoxPASS.Text, checkBoxSAVEDIR.Checked ? 1 : 0);
 				f.ShowDialog(this);
+				f.Dispose();
 			}
 		}
 	}

@@ -114,76 +114,32 @@ namespace BunpassClient
 
 			// Work runs on the UI thread; DoEvents inside the loop lets the Cancel click set the
 			// flag, and cancel is checked only between files.
-			for ( int ii = 0; ii < files.Length ; ii++ )
+			try
 			{
-				System.Windows.Forms.Application.DoEvents();
-
-				if ( cancel )
+				for ( int ii = 0; ii < files.Length ; ii++ )
 				{
-					label_Status.Text = Resources.RES_PROG002;
-					label_Status.Update();
-					break;
-				}
-				label_Caption.Text = procCount.Replace("%1", (ii+1).ToString()) + Resources.RES_PROG001;
-				label_Caption.Update();
-				label_filename.Text = Path.GetFileName( files[ ii ] );
-				label_filename.Update();
+					System.Windows.Forms.Application.DoEvents();
 
-				// Only a case-sensitive ".enc" extension selects decryption, so "A.ENC" is
-				// encrypted again as "A.ENC.enc".
-				if ( Path.GetExtension( files[ ii ] ).Equals( BDEF_EXT ) )
-				{
-					String fwrk0 = saveDirName;
-					// Decrypting drops the last extension: "a.txt.enc" becomes "a.txt" in the save
-					// folder.
-					String fwrk = fwrk0 + @"\" + Path.GetFileNameWithoutExtension( files[ ii ] );
-					// An existing output is counted as an error and skipped, never overwritten.
-					if ( File.Exists( fwrk ) )
+					if ( cancel )
 					{
-						// ファイル上書きしない
-						errCount++;
-						String ww = Path.GetFileName( fwrk ) + "\t" + Resources.ERR_MSG006 ;
-
-						if ( swResult != null )
-						{
-							swResult.WriteLine( ww );
-						}
+						label_Status.Text = Resources.RES_PROG002;
+						label_Status.Update();
+						break;
 					}
-					else
-					{
-						if ( !ComsubClass.DecryptFile( files[ ii ], fwrk, password ) )
-						{
-							errCount++;
-							// A failed decrypt removes whatever partial output DecryptFile left,
-							// so a truncated file never looks like a result.
-							File.Delete( fwrk );
-							String ww = Path.GetFileName( fwrk ) + "\t" + Resources.ERR_MSG005;
+					label_Caption.Text = procCount.Replace("%1", (ii+1).ToString()) + Resources.RES_PROG001;
+					label_Caption.Update();
+					label_filename.Text = Path.GetFileName( files[ ii ] );
+					label_filename.Update();
 
-							if ( swResult != null )
-							{
-								swResult.WriteLine( ww );
-							}
-						}
-						else
-						{
-							String ww = Path.GetFileName( fwrk ) + "\t" + Resources.RES_PROG004 ;
-
-							if ( swResult != null )
-							{
-								swResult.WriteLine( ww );
-							}
-						}
-					}
-				}
-				else
-				{
-					// Directories are skipped silently: no output, no log line, no error count.
-					System.IO.FileAttributes fa = File.GetAttributes( files[ ii ] );
-					if ( ( fa & System.IO.FileAttributes.Directory ) != System.IO.FileAttributes.Directory )
+					// Only a case-sensitive ".enc" extension selects decryption, so "A.ENC" is
+					// encrypted again as "A.ENC.enc".
+					if ( Path.GetExtension( files[ ii ] ).Equals( BDEF_EXT ) )
 					{
 						String fwrk0 = saveDirName;
-						// Encrypting appends ".enc" to the full name: "a.txt" becomes "a.txt.enc".
-						String fwrk  = fwrk0 + @"\" + Path.GetFileName( files[ ii ] ) + BDEF_EXT;
+						// Decrypting drops the last extension: "a.txt.enc" becomes "a.txt" in the save
+						// folder.
+						String fwrk = fwrk0 + @"\" + Path.GetFileNameWithoutExtension( files[ ii ] );
+						// An existing output is counted as an error and skipped, never overwritten.
 						if ( File.Exists( fwrk ) )
 						{
 							// ファイル上書きしない
@@ -197,11 +153,14 @@ namespace BunpassClient
 						}
 						else
 						{
-							if ( !ComsubClass.EncryptFile( files[ ii ], fwrk, password ) )
+							if ( !ComsubClass.DecryptFile( files[ ii ], fwrk, password ) )
 							{
 								errCount++;
-								String ww = Path.GetFileName( fwrk ) + "\t" + Resources.ERR_MSG004 ;
-								
+								// A failed decrypt removes whatever partial output DecryptFile left,
+								// so a truncated file never looks like a result.
+								File.Delete( fwrk );
+								String ww = Path.GetFileName( fwrk ) + "\t" + Resources.ERR_MSG005;
+
 								if ( swResult != null )
 								{
 									swResult.WriteLine( ww );
@@ -210,7 +169,7 @@ namespace BunpassClient
 							else
 							{
 								String ww = Path.GetFileName( fwrk ) + "\t" + Resources.RES_PROG004 ;
-								
+
 								if ( swResult != null )
 								{
 									swResult.WriteLine( ww );
@@ -218,21 +177,68 @@ namespace BunpassClient
 							}
 						}
 					}
+					else
+					{
+						// Directories are skipped silently: no output, no log line, no error count.
+						System.IO.FileAttributes fa = File.GetAttributes( files[ ii ] );
+						if ( ( fa & System.IO.FileAttributes.Directory ) != System.IO.FileAttributes.Directory )
+						{
+							String fwrk0 = saveDirName;
+							// Encrypting appends ".enc" to the full name: "a.txt" becomes "a.txt.enc".
+							String fwrk  = fwrk0 + @"\" + Path.GetFileName( files[ ii ] ) + BDEF_EXT;
+							if ( File.Exists( fwrk ) )
+							{
+								// ファイル上書きしない
+								errCount++;
+								String ww = Path.GetFileName( fwrk ) + "\t" + Resources.ERR_MSG006 ;
+
+								if ( swResult != null )
+								{
+									swResult.WriteLine( ww );
+								}
+							}
+							else
+							{
+								if ( !ComsubClass.EncryptFile( files[ ii ], fwrk, password ) )
+								{
+									errCount++;
+									String ww = Path.GetFileName( fwrk ) + "\t" + Resources.ERR_MSG004 ;
+									
+									if ( swResult != null )
+									{
+										swResult.WriteLine( ww );
+									}
+								}
+								else
+								{
+									String ww = Path.GetFileName( fwrk ) + "\t" + Resources.RES_PROG004 ;
+									
+									if ( swResult != null )
+									{
+										swResult.WriteLine( ww );
+									}
+								}
+							}
+						}
+					}
+				}
+			}
+			finally
+			{
+				if ( swResult != null )
+				{
+					swResult.Close();
 				}
 			}
 
-			if ( swResult != null )
-			{
-				swResult.Close();
-			}
-
-			if ( errCount == 0 )
+			// 中止した時は中止メッセージを残す
+			if ( !cancel && errCount == 0 )
 			{
 				label_Status.ForeColor = System.Drawing.Color.Black;
 				label_Status.Text = Resources.RES_PROG004;
 				label_Status.Update();
 			}
-			else
+			else if ( !cancel )
 			{
 				label_Status.ForeColor = System.Drawing.Color.Red;
 				label_Status.Text = errCount.ToString() + Resources.RES_PROG005;

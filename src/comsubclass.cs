@@ -247,19 +247,19 @@ namespace BunpassClient
 			rijn.Key=key;
 			rijn.IV=iv;
 
-			//byte型配列に変換する
-			byte[] strBytes=System.Convert.FromBase64String(sourceString);
-			
 			//対称暗号化オブジェクトの作成
 			ICryptoTransform decryptor=rijn.CreateDecryptor();
 			try {
+				//byte型配列に変換する
+				byte[] strBytes=System.Convert.FromBase64String(sourceString);
+				
 				//byte型配列を復号化する
 				decBytes=decryptor.TransformFinalBlock(
 					strBytes,0,strBytes.Length);
 				//復号化された文字列を取得する
 				decStr=System.Text.Encoding.UTF8.GetString(decBytes);
 			}
-			catch (System.Security.Cryptography.CryptographicException) {
+			catch (System.Exception) {
 				//復号化に失敗した時はデータが壊れていると判断し空で返却
 				decStr = "";
 			}
@@ -370,7 +370,7 @@ namespace BunpassClient
                 }
                 ret = true;
             }
-            catch (System.Security.Cryptography.CryptographicException)
+            catch (System.Exception)
             {
                 //復号化に失敗した時
                 ret = false;
@@ -379,11 +379,11 @@ namespace BunpassClient
             {
                 try
                 {
-                    destFileStrm.Close();
-                    srcFileStrm.Close();
+                    if (destFileStrm != null) destFileStrm.Close();
+                    if (srcFileStrm != null) srcFileStrm.Close();
                     //リソースを解放する
-                    decryptor.Dispose();
-                    cryptStrm.Close();
+                    if (decryptor != null) decryptor.Dispose();
+                    if (cryptStrm != null) cryptStrm.Close();
                 }
                 catch (System.Exception)
                 {

@@ -58,6 +58,19 @@ namespace BunpassClient.Tests
 		}
 
 		[Fact]
+		public void DamagedEntryFileOpensBlank()
+		{
+			string path = Path.Combine("data", new AccountClass("pw", "bank").getFilename());
+			foreach (string damaged in new[] { "", "not base64!" })
+			{
+				File.WriteAllText(path, damaged);
+				AccountForm f = Open("pw", "bank");
+				Assert.All(Read(f), t => Assert.Equal("", t));
+				f.Close();
+			}
+		}
+
+		[Fact]
 		public void MemoFormReturnsTrimmedTextOnlyOnOk()
 		{
 			MemoForm ok = new MemoForm("old");

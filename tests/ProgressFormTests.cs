@@ -55,15 +55,28 @@ namespace BunpassClient.Tests
 			ComsubClass.EncryptFile(a, Path.Combine(Dir, "x", "c.txt.enc"), "pw");
 			string dup = MakeFile("y/a.txt", "other");
 
-			string dir = Run("wrong", Path.Combine(Dir, "x", "c.txt.enc"), a, dup);
+			// 選んだ後に消えたファイルも失敗として記録する
+			string dir = Run("wrong", Path.Combine(Dir, "x", "c.txt.enc"), Path.Combine(Dir, "gone.txt.enc"), a, dup);
 			Assert.False(File.Exists(Path.Combine(dir, "c.txt")));
 			Assert.Equal(new[] {
 				"c.txt\t" + Resources.ERR_MSG005,
+				"gone.txt\t" + Resources.ERR_MSG005,
 				"a.txt.enc\t" + Resources.RES_PROG004,
 				"a.txt.enc\t" + Resources.ERR_MSG006 }, Log(dir));
 			string kept = Path.Combine(Dir, "kept");
 			Assert.True(ComsubClass.DecryptFile(Path.Combine(dir, "a.txt.enc"), kept, "wrong"));
 			Assert.Equal("plain", File.ReadAllText(kept));
+		}
+
+		[Fact]
+		public void CancelBeforeTheFirstFileIsReportedAsCancelled()
+		{
+			string a = MakeFile("a.txt", "plain");
+			ProgressForm f = new ProgressForm(new[] { a }, "pw", 1);
+			f.Shown += (s, e) => Find<Button>(f, "button_Cancel").PerformClick();
+			f.ShowDialog();
+			Assert.Equal(Resources.RES_PROG002, Find<Label>(f, "label_Status").Text);
+			Assert.False(File.Exists(Path.Combine(Directory.GetDirectories(Dir, "result*")[0], "a.txt.enc")));
 		}
 	}
 }
