@@ -84,7 +84,7 @@ namespace BunpassClient
 			}
 			// The folder name has only second precision, so two runs within the same second share
 			// a folder, and result.txt is replaced.
-			saveDirName = work + @"\result" + System.DateTime.Now.ToString("HHmmss") ;
+			saveDirName = work + @"\" + BDEF_RESULT + System.DateTime.Now.ToString("HHmmss") ;
 			System.IO.Directory.CreateDirectory( saveDirName );
 
 			// A log that can't be opened leaves swResult null; every write below checks for null,
@@ -135,10 +135,9 @@ namespace BunpassClient
 					// encrypted again as "A.ENC.enc".
 					if ( Path.GetExtension( files[ ii ] ).Equals( BDEF_EXT ) )
 					{
-						String fwrk0 = saveDirName;
 						// Decrypting drops the last extension: "a.txt.enc" becomes "a.txt" in the save
 						// folder.
-						String fwrk = fwrk0 + @"\" + Path.GetFileNameWithoutExtension( files[ ii ] );
+						String fwrk = saveDirName + @"\" + Path.GetFileNameWithoutExtension( files[ ii ] );
 						// An existing output is counted as an error and skipped, never overwritten.
 						if ( File.Exists( fwrk ) )
 						{
@@ -183,9 +182,8 @@ namespace BunpassClient
 						System.IO.FileAttributes fa = File.GetAttributes( files[ ii ] );
 						if ( ( fa & System.IO.FileAttributes.Directory ) != System.IO.FileAttributes.Directory )
 						{
-							String fwrk0 = saveDirName;
 							// Encrypting appends ".enc" to the full name: "a.txt" becomes "a.txt.enc".
-							String fwrk  = fwrk0 + @"\" + Path.GetFileName( files[ ii ] ) + BDEF_EXT;
+							String fwrk  = saveDirName + @"\" + Path.GetFileName( files[ ii ] ) + BDEF_EXT;
 							if ( File.Exists( fwrk ) )
 							{
 								// ファイル上書きしない
