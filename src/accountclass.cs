@@ -46,11 +46,10 @@ namespace BunpassClient
 			string md5 = ComsubClass.makeMd5(p1 + BDEF_SOLTSTR + p2);
             //先頭１文字を取得
 			int fileindex = ComsubClass.getFileIndex(md5);
-			string filename = BDEF_FIRSTFILENAME[fileindex] + md5;
 
             //ファイル名保存
-            this.filename = filename;
-            this.filepath = System.IO.Path.Combine(BDEF_DATADIR, filename);
+            this.filename = BDEF_FIRSTFILENAME[fileindex] + md5;
+            this.filepath = System.IO.Path.Combine(BDEF_DATADIR, this.filename);
 
             //ファイルの存在確認
             if (File.Exists(this.filepath)) {
