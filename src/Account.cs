@@ -45,7 +45,7 @@ namespace BunpassClient
 		private System.ComponentModel.IContainer components;
 		private AccountClass AccountData;
 		private string AccountPassword = "" ;
-		private int HokeyCode;
+		private int HotkeyCode;
 
 		public AccountForm(string p1,string p2,int p3)
 		{
@@ -53,7 +53,7 @@ namespace BunpassClient
 			// Windows フォーム デザイナ サポートに必要です。
 			//
 			InitializeComponent();
-			HokeyCode = p3;
+			HotkeyCode = p3;
 			this.Text                = Properties.Resources.RES_ACTTLT;
 			this.label001.Text       = Properties.Resources.RES_ACT001;
 			this.groupBox101.Text    = Properties.Resources.RES_ACT101;
@@ -488,9 +488,9 @@ namespace BunpassClient
 
 		private void AccountForm_Load(object sender, System.EventArgs e)
 		{
-			string buf = ComsubClass.getKeyString(HokeyCode) ;
+			string buf = ComsubClass.getKeyString(HotkeyCode) ;
 			// This overwrites the unreplaced text set in the constructor, because Load runs after
-			// it. %1 becomes the key name for HokeyCode.
+			// it. %1 becomes the key name for HotkeyCode.
 			this.label202.Text = Properties.Resources.RES_ACT202.Replace("%1",buf);
 			this.textBoxPASS.Text = AccountPassword;
 			// The fields are filled only when AccountData.isValid() is true. Otherwise the form
